@@ -28,6 +28,17 @@ public partial class RMScript : MapLib.RandomMap
 		Class protectClass = new Class("questTargets");
 		Class avoidNuggets = new Class("nuggets");
 		
+        _mainPlayerId = RandomMap.VariableGet("MainPlayerID", -1);
+		// The -1 default marks a missing variable, and player 1 is used in its place.
+		if(_mainPlayerId == -1) {
+			RandomMap.Info("No MainPlayerID specified, defaulting to 1");
+			_mainPlayerId=1;
+		}
+		_coopPlayerId = RandomMap.VariableGet("CoopPlayerID", -1);
+		// Coop is on only when a coop ID was given and that player is human; an ID alone is not
+		// enough.
+		_isMapCoop=_coopPlayerId!=-1 && RandomMap.IsPlayerHuman(_coopPlayerId);
+
 		CreateTrigger("ReduceTrainTime", true, true);
 		TriggerEffect_SetTechStatus(_mainPlayerId, 1387, 2);
 
@@ -42,17 +53,6 @@ public partial class RMScript : MapLib.RandomMap
 		// Custom Etruscan Map settings		
 		
 		UtilsGT_Init();
-		
-        _mainPlayerId = RandomMap.VariableGet("MainPlayerID", -1);
-		// The -1 default marks a missing variable, and player 1 is used in its place.
-		if(_mainPlayerId == -1) {
-			RandomMap.Info("No MainPlayerID specified, defaulting to 1");
-			_mainPlayerId=1;
-		}
-		_coopPlayerId = RandomMap.VariableGet("CoopPlayerID", -1);
-		// Coop is on only when a coop ID was given and that player is human; an ID alone is not
-		// enough.
-		_isMapCoop=_coopPlayerId!=-1 && RandomMap.IsPlayerHuman(_coopPlayerId);
 		
 		// Infantry and archery training time drops by 7, and cavalry, special and siege by 12.
 		UtilsCT_ModifyUnitTrainTime(_mainPlayerId, UtilsCH_GetInfantryMilitaryUnits(1), -7f);
@@ -90,6 +90,9 @@ public partial class RMScript : MapLib.RandomMap
 		CommonMapSetup(_bIsRepeat, _bIsElite, _bIsLegendary);
 
 		SetupHumanPlayer(_mainPlayerId);
+		if(_isMapCoop) {
+			SetupCoopPlayer(_coopPlayerId);
+		}
 	}
 	
 	private void SetupHumanPlayer(int _mainPlayerId) {

@@ -60,4 +60,22 @@ public class MapTests
 		Assert.DoesNotContain("2001", output);
 		Assert.DoesNotContain("2003", output);
 	}
+
+	// Players of the triggers
+	[Fact]
+	public void ReduceTrainTimeGoesToMainPlayer() {
+		Assert.Contains("ReduceTrainTime: SetTechStatus(2, 1387, 2)", Run("scenarioFile=quest.scn", "MainPlayerID=2"));
+	}
+
+	[Fact]
+	public void ForcesCoopPartnerToAge4OnlyWhenHuman() {
+		string output = Run("scenarioFile=quest.scn", "CoopPlayerID=2");
+		foreach (int tech in new[] { 1201, 1202, 1203, 1204 }) {
+			Assert.Contains($"Force_Age_4_P2: SetTechStatus(2, {tech}, 2)", output);
+		}
+		Assert.Contains("CoopPlayerID:[2]", output);
+		output = Run("scenarioFile=quest.scn", "CoopPlayerID=3");
+		Assert.DoesNotContain("Force_Age_4_P3", output);
+		Assert.DoesNotContain("CoopPlayerID:", output);
+	}
 }
