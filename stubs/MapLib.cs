@@ -9,7 +9,7 @@ namespace RMS {
 		public Class(string name) { Name = name; }
 	}
 	public class ClassDistanceConstraint {
-		// Creating one registers it with the map.
+		// Creating one registers it with the map, here as a printed line.
 		public ClassDistanceConstraint(string name, Class c, float distance) { Console.WriteLine($"Constraint {name}: {c.Name} {distance}"); }
 	}
 }
