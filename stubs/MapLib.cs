@@ -1,5 +1,6 @@
 // Stand-in for the game's map library (MapLib, RMS), not rebuilt here: it keeps the map variables
-// and a fixed lobby, and prints each call it gets, so a run shows the map the script asked for.
+// and a fixed lobby, and prints each call but the lobby and variable reads, so a run shows the map
+// the script asked for.
 using System;
 using System.Collections.Generic;
 
