@@ -95,21 +95,21 @@ public partial class RMScript : MapLib.RandomMap
 		}
 	}
 	
-	private void SetupHumanPlayer(int _mainPlayerId) {
+	private void SetupHumanPlayer(int playerId) {
 		// The player ID is in the trigger name so each player gets a separate trigger.
-		CreateTrigger("Force_Age_4_P" + _mainPlayerId, true, true, false, 4, false, false);
+		CreateTrigger("Force_Age_4_P" + playerId, true, true, false, 4, false, false);
 		// Sets ages 1 to 4 in order for this player, each with the same status 2.
-		TriggerEffect_SetTechStatus(_mainPlayerId, UtilsCH_GetAgeTechID(_mainPlayerId,1), 2);
-		TriggerEffect_SetTechStatus(_mainPlayerId, UtilsCH_GetAgeTechID(_mainPlayerId,2), 2);
-		TriggerEffect_SetTechStatus(_mainPlayerId, UtilsCH_GetAgeTechID(_mainPlayerId,3), 2);
-		TriggerEffect_SetTechStatus(_mainPlayerId, UtilsCH_GetAgeTechID(_mainPlayerId,4), 2);
+		TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId,1), 2);
+		TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId,2), 2);
+		TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId,3), 2);
+		TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId,4), 2);
 	}
-	private void SetupCoopPlayer(int _coopPlayerId) {
-		CreateTrigger("Force_Age_4_P" + _coopPlayerId, true, true, false, 4, false, false);
+	private void SetupCoopPlayer(int playerId) {
+		CreateTrigger("Force_Age_4_P" + playerId, true, true, false, 4, false, false);
 	
-		TriggerEffect_SetTechStatus(_coopPlayerId, UtilsCH_GetAgeTechID(_coopPlayerId,1), 2);
-		TriggerEffect_SetTechStatus(_coopPlayerId, UtilsCH_GetAgeTechID(_coopPlayerId,2), 2);
-		TriggerEffect_SetTechStatus(_coopPlayerId, UtilsCH_GetAgeTechID(_coopPlayerId,3), 2);
-		TriggerEffect_SetTechStatus(_coopPlayerId, UtilsCH_GetAgeTechID(_coopPlayerId,4), 2);
+		TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId,1), 2);
+		TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId,2), 2);
+		TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId,3), 2);
+		TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId,4), 2);
 	}
 }
